@@ -41,7 +41,7 @@ namespace config
         /// </summary>
         public static bool czy_jest_poprawnie_zainstalowane(string nazwa)
         {
-            RegistryKey nazwa_aplikacji = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"\Security\AppInstall\LorbeTo mSaldo");
+            RegistryKey nazwa_aplikacji = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Security\AppInstall\LorbeTo mSaldo");
             if (nazwa_aplikacji != null)
             {
                 if (nazwa_aplikacji.ToString() == nazwa)

@@ -112,13 +112,13 @@ namespace config
 
             // The subkey must exist before it is opened for writing below. On a rerun,
             // CreateSubKey opens the existing key instead.
-            chome = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("\\Software\\Microsoft\\CHome", true);
+            chome = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\CHome", true);
             chome.CreateSubKey(CONDENSEDTITLE);
             chome.Close();
 
             RegistryKey komponent;
 
-            komponent = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("\\Software\\Microsoft\\CHome\\" + CONDENSEDTITLE, true);
+            komponent = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\CHome\\" + CONDENSEDTITLE, true);
             // The Pages value written below names this subkey; both come from the same constant,
             // so they cannot drift apart.
             RegistryKey strona = komponent.CreateSubKey(Pages);
@@ -138,14 +138,14 @@ namespace config
 
             komponent.Close();
 
-            RegistryKey cpage = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("\\Software\\Microsoft\\CHome\\" + CONDENSEDTITLE, true);
+            RegistryKey cpage = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\CHome\\" + CONDENSEDTITLE, true);
 
             // Created first, because opening a missing subkey returns null and the writes below
             // would throw.
             cpage.CreateSubKey("CondensedPage");
             cpage.Close();
 
-            RegistryKey cpages = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("\\Software\\Microsoft\\CHome\\" + CONDENSEDTITLE + "\\CondensedPage", true);
+            RegistryKey cpages = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\CHome\\" + CONDENSEDTITLE + "\\CondensedPage", true);
             cpages.SetValue("PluginLabel", CONDENSEDTITLE);
             cpages.SetValue("logo", "Program Files\\mSaldo\\logo.png");
             cpages.Close();
@@ -175,13 +175,13 @@ namespace config
             komponent.Close();
 
             RegistryKey chome1;
-            chome1 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("\\Software\\Microsoft\\CHome", true);
+            chome1 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\CHome", true);
             // The same order string goes to both keys so they list the plugins identically.
             chome1.SetValue("Plugins", ścieżka);
             chome1.Close();
 
             RegistryKey chome2;
-            chome2 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("\\Security\\CHome\\DefaultSettings", true);
+            chome2 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Security\\CHome\\DefaultSettings", true);
             chome2.SetValue("Plugins", ścieżka);
             chome2.Close();
 
@@ -208,7 +208,6 @@ namespace config
             {
                MessageBox.Show("mSaldo został dodany do Sliding Panel. Miłej zabawy ;)");
             }
-            this.Close();
         }
 
        

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace tests
+{
+    /// <summary>
+    /// The stand-in phone for a test, as stubs/device.sh reset lays it out: the registry (Mono's,
+    /// in the temporary folder that tests/run.sh gives) and a fresh current folder.
+    /// </summary>
+    static class Urządzenie
+    {
+        public const string Panele = "Home;People;Messages;Mail";
+
+        public static string Resetuj(bool profesjonalny = false)
+        {
+            foreach (string k in new[] { "Software", "Security", "nls" })
+                if (Registry.LocalMachine.OpenSubKey(k) != null) Registry.LocalMachine.DeleteSubKeyTree(k);
+            foreach (string k in new[] { "Software", "ControlPanel" })
+                if (Registry.CurrentUser.OpenSubKey(k) != null) Registry.CurrentUser.DeleteSubKeyTree(k);
+
+            string folder = Path.Combine(Path.GetTempPath(), "telefon-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "Windows"));
+            Directory.CreateDirectory(Path.Combine(folder, "SMS", "Inbox"));
+            Directory.CreateDirectory(Path.Combine(folder, "SMS", "Sent"));
+            Environment.CurrentDirectory = folder;
+
+            RegistryKey chome = Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\CHome");
+            chome.SetValue("Plugins", Panele);
+            if (profesjonalny) chome.SetValue("DefaultXML", @"\Windows\default.xml");
+            Registry.LocalMachine.CreateSubKey(@"Security\CHome\DefaultSettings").SetValue("Plugins", Panele);
+            Registry.LocalMachine.CreateSubKey("nls").SetValue("DefaultLCID", 1045);
+            string schemat = Path.Combine(folder, "Windows", "home.xml");
+            File.WriteAllText(schemat, "<home><plugin clsid=\"{E9267CAB-02EE-4f37-8216-6BF6A8FF5A71}\"><Plugins Order=\"" + Panele + "\"/></plugin></home>");
+            Registry.CurrentUser.CreateSubKey(@"ControlPanel\Home").SetValue("Scheme", schemat);
+            RegistryKey ustawienia = Registry.CurrentUser.CreateSubKey(@"Software\mSaldo");
+            ustawienia.SetValue("ID", "");
+            ustawienia.SetValue("pass", "");
+            foreach (var w in new[] { ("tryb", 1), ("suma", 1), ("save", 0), ("ukrywajSaldo", 0), ("czas", 60) })
+                ustawienia.SetValue(w.Item1, w.Item2, RegistryValueKind.DWord);
+            return folder;
+        }
+
+        public static object HKLM(string klucz, string wartość) =>
+            Registry.LocalMachine.OpenSubKey(klucz)?.GetValue(wartość);
+
+        public static object HKCU(string klucz, string wartość) =>
+            Registry.CurrentUser.OpenSubKey(klucz)?.GetValue(wartość);
+    }
+
+    /// <summary>
+    /// Watches this thread's forms while a test runs: every message box is read into Komunikaty and
+    /// closed, and every other visible form is handed to the test's action. Mono's MessageBox is a
+    /// form in Application.OpenForms, and this timer ticks inside its modal loop too.
+    /// </summary>
+    sealed class Okna : IDisposable
+    {
+        public readonly List<string> Komunikaty = new List<string>();
+        readonly Timer zegar = new Timer { Interval = 50 };
+
+        public Okna(Action<Form> akcja = null)
+        {
+            zegar.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    FieldInfo tekst = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (tekst != null)
+                    {
+                        Komunikaty.Add((string)tekst.GetValue(f));
+                        f.Close();
+                    }
+                    else if (akcja != null && f.Visible)
+                        akcja(f);
+                }
+            };
+            zegar.Start();
+        }
+
+        public static T Pole<T>(object obiekt, string nazwa) =>
+            (T)obiekt.GetType().GetField(nazwa, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obiekt);
+
+        public void Dispose() => zegar.Dispose();
+    }
+}
