@@ -13,16 +13,13 @@ namespace tests
     {
         const string Kolejność = "Home;People;mSaldo;Messages;Mail";
 
-        static void Uruchom(Form form) => Application.Run(form);
-
         [Fact]
         public void KontrolaPochodzeniaZatrzymujeKonfiguracje()
         {
             Urządzenie.Resetuj();
-            var okna = new Okna();
-            using (okna)
-                typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
-            Assert.StartsWith("Prorgam nie jest poprawnie zainstalowany, lub nie pochodzi z oryginalnej paczki!", Assert.Single(okna.Komunikaty));
+            var komunikaty = Urządzenie.NaWątku(() =>
+                typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] }));
+            Assert.StartsWith("Prorgam nie jest poprawnie zainstalowany, lub nie pochodzi z oryginalnej paczki!", Assert.Single(komunikaty));
             Assert.Null(Urządzenie.HKLM(@"Software\Microsoft\CHome\mSaldo", "GUID"));
         }
 
@@ -31,30 +28,25 @@ namespace tests
         {
             Urządzenie.Resetuj();
             string[] pokazane = null;
-            using (new Okna(f =>
+            Urządzenie.NaWątku(() => Application.Run(new lista(Program.Język())), f =>
             {
                 ListView lv = f.Controls.OfType<ListView>().Single();
                 pokazane = lv.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
                 lv.Items[1].Focused = true;
                 typeof(ListView).GetMethod("OnItemActivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lv, new object[] { EventArgs.Empty });
-            }))
-                Uruchom(new lista(Program.Język()));
+            });
             Assert.Equal(Urządzenie.Panele.Split(';'), pokazane);
             Assert.Equal(Kolejność, Program.PełnaŚcieżka);
             Assert.Equal(2, Program.IndeksWyboru);
         }
 
-        static Okna DodajPanel()
+        static void DodajPanel()
         {
-            var okna = new Okna(f => { if (f.Menu.MenuItems[0].Enabled) f.Menu.MenuItems[0].PerformClick(); });
-            using (okna)
-                Uruchom(new Update(Program.Język(), Kolejność, 2));
-            Assert.Equal("mSaldo został dodany do Sliding Panel. Miłej zabawy ;)", Assert.Single(okna.Komunikaty));
+            Assert.Equal("mSaldo został dodany do Sliding Panel. Miłej zabawy ;)", Assert.Single(Urządzenie.DodajPanel(Kolejność, 2)));
             Assert.Equal("{2F710F22-9F19-43fa-8F35-9927D246B078}", Urządzenie.HKLM(@"Software\Microsoft\CHome\mSaldo\Page1", "GUID"));
             Assert.Equal("mSaldo", Urządzenie.HKLM(@"Software\Microsoft\CHome\mSaldo\CondensedPage", "PluginLabel"));
             Assert.Equal(Kolejność, Urządzenie.HKLM(@"Software\Microsoft\CHome", "Plugins"));
             Assert.Equal(Kolejność, Urządzenie.HKLM(@"Security\CHome\DefaultSettings", "Plugins"));
-            return okna;
         }
 
         [Fact]

@@ -48,6 +48,34 @@ namespace tests
             return folder;
         }
 
+        /// <summary>
+        /// Runs zadanie on a thread of its own, as a program's process would, with its forms handed
+        /// to akcja; returns the texts of its message boxes. A closed form can leave a quit in its
+        /// thread's queue that would end a later message loop at once.
+        /// </summary>
+        public static List<string> NaWątku(Action zadanie, Action<Form> akcja = null)
+        {
+            var komunikaty = new List<string>();
+            Exception błąd = null;
+            var wątek = new System.Threading.Thread(() =>
+            {
+                using (var okna = new Okna(akcja))
+                {
+                    try { zadanie(); } catch (Exception e) { błąd = e; }
+                    komunikaty = okna.Komunikaty;
+                }
+            });
+            wątek.Start();
+            wątek.Join();
+            if (błąd != null) throw new Exception("na wątku: " + błąd.Message, błąd);
+            return komunikaty;
+        }
+
+        /// <summary>Adds the panel as the configurator does after its origin check, closing its form.</summary>
+        public static List<string> DodajPanel(string kolejność, int indeks) =>
+            NaWątku(() => Application.Run(new config.Update(config.Program.Język(), kolejność, indeks)),
+                f => { if (f.Menu.MenuItems[0].Enabled) f.Menu.MenuItems[0].PerformClick(); });
+
         public static object HKLM(string klucz, string wartość) =>
             Registry.LocalMachine.OpenSubKey(klucz)?.GetValue(wartość);
 

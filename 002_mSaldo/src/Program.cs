@@ -8,6 +8,7 @@ using MAPIdotnet;
 using Microsoft.WindowsMobile.PocketOutlook;
 
 using mSaldo.Obsługa;
+using Panel = mSaldo.Obsługa.Panel;
 
 #endregion
 

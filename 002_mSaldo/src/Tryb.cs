@@ -6,6 +6,7 @@ using MAPIdotnet;
 using Microsoft.WindowsMobile.PocketOutlook;
 
 using mSaldo.Obsługa;
+using Panel = mSaldo.Obsługa.Panel;
 
 namespace mSaldo
 {
