@@ -58,7 +58,8 @@ run)
     # is one name in the current folder: a link of that name answers for the installed file.
     ln -sfn "$inst/settings.exe" "$dev/Program Files\\mSaldo\\settings.exe"
     cd "$dev"
-    MONO_IOMAP=all MONO_REGISTRY_PATH="$dev/registry" HOME="$dev" LANG=pl_PL.UTF-8 \
+    # MONO_PATH: a program started by its phone path (settings starts mSaldo.exe) finds its libraries.
+    MONO_IOMAP=all MONO_PATH="$inst" MONO_REGISTRY_PATH="$dev/registry" HOME="$dev" LANG=pl_PL.UTF-8 \
         LD_LIBRARY_PATH="$inst${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" mono "$inst/$prog.exe" "$@"
     ;;
 sms)

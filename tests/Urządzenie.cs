@@ -84,9 +84,11 @@ namespace tests
     }
 
     /// <summary>
-    /// Watches this thread's forms while a test runs: every message box is read into Komunikaty and
-    /// closed, and every other visible form is handed to the test's action. Mono's MessageBox is a
-    /// form in Application.OpenForms, and this timer ticks inside its modal loop too.
+    /// Watches this thread's forms while a test runs. Every message box is read into Komunikaty and
+    /// closed: Mono's MessageBox is a form in Application.OpenForms, and this timer ticks inside its
+    /// modal loop too. On a tick with no message box, the topmost other form is handed to the
+    /// test's action, which runs from the message loop, so that a message box that it opens can be
+    /// closed in turn.
     /// </summary>
     sealed class Okna : IDisposable
     {
@@ -97,23 +99,30 @@ namespace tests
         {
             zegar.Tick += (s, e) =>
             {
+                bool zamknięto = false;
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
                     FieldInfo tekst = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    if (tekst != null)
-                    {
-                        Komunikaty.Add((string)tekst.GetValue(f));
-                        f.Close();
-                    }
-                    else if (akcja != null && f.Visible)
-                        akcja(f);
+                    if (tekst == null) continue;
+                    Komunikaty.Add((string)tekst.GetValue(f));
+                    f.Close();
+                    zamknięto = true;
                 }
+                Form góra = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                if (!zamknięto && akcja != null && góra != null)
+                    góra.BeginInvoke(akcja, góra);
             };
             zegar.Start();
         }
 
-        public static T Pole<T>(object obiekt, string nazwa) =>
-            (T)obiekt.GetType().GetField(nazwa, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obiekt);
+        /// <summary>An action that takes the next step on each call, and nothing once they are done.</summary>
+        public static Action<Form> Kroki(params Action<Form>[] kroki)
+        {
+            var kolejka = new Queue<Action<Form>>(kroki);
+            return f => { if (kolejka.Count > 0) kolejka.Dequeue()(f); };
+        }
+
+        public static T Pole<T>(Form f, string nazwa) where T : Control => (T)f.Controls.Find(nazwa, true).Single();
 
         public void Dispose() => zegar.Dispose();
     }
