@@ -194,7 +194,7 @@ namespace tests
                 if (t != null && teksty.LastOrDefault() != t) teksty.Add(t);
                 return false;
             }, wątek);
-            Assert.Equal(new[] { "Ukrycie salda za: 2 sekund", "Ukrycie salda za: 1 sekund" }, statusy.Skip(1).Take(2));
+            Assert.Equal(new[] { "Ukrycie salda za: 2 sekund", "Ukrycie salda za: 1 sekund" }, statusy.Where(s => s.StartsWith("Ukrycie")));
             Assert.Equal("Page1", Urządzenie.HKLM(Strony.TrimEnd('\\'), "Pages"));
             Assert.Equal("Saldo ukryte", Urządzenie.HKLM(Strony + "Page1", "TEXT1"));
             Assert.Contains("Saldo ukryt$", teksty);
