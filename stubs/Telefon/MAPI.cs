@@ -80,11 +80,7 @@ namespace MAPIdotnet
         FileInfo[] tabela;
         int pozycja;
 
-        public Folder(string folder)
-        {
-            Directory.CreateDirectory(folder);
-            tabela = new DirectoryInfo(folder).GetFiles();
-        }
+        public Folder(string folder) { tabela = new DirectoryInfo(folder).GetFiles(); }
 
         public int NumSubItems { get { return tabela.Length; } }
 

@@ -32,7 +32,6 @@ namespace Microsoft.WindowsMobile.PocketOutlook
 
         static void Zapisz(string folder, string adres, string tekst)
         {
-            Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, Guid.NewGuid().ToString("N") + ".sms"), adres + "\n" + tekst);
         }
     }
