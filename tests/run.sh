@@ -7,5 +7,5 @@ export NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}" DOTNET_CLI_HOME
 dotnet build mSaldo.sln
 tmp=$(mktemp -d)
 trap 'rm -rf "$tmp"' EXIT
-DOTNET_CLI_UI_LANGUAGE=en HOME="$tmp" MONO_REGISTRY_PATH="$tmp/registry" MONO_IOMAP=all LANG=pl_PL.UTF-8 \
+DOTNET_CLI_UI_LANGUAGE=en TMPDIR="$tmp" HOME="$tmp" MONO_REGISTRY_PATH="$tmp/registry" MONO_IOMAP=all LANG=pl_PL.UTF-8 \
     xvfb-run -a dotnet test mSaldo.sln --no-build "$@"
