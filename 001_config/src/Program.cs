@@ -22,6 +22,8 @@ namespace config
             {
                 string[] subKeys;
                 RegistryKey chome = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\CHome");
+                // Without the home screen's key there is no panel to add to.
+                if (chome == null) return;
                 subKeys = chome.GetSubKeyNames();
 
                 if (!subKeys.Contains("mSaldo"))
@@ -34,6 +36,7 @@ namespace config
                 }
                 chome.Close();
             }
+            lokalne_dane_komputera.Close();
         }
        
         /// <summary>
@@ -63,9 +66,10 @@ namespace config
             int kod_języka;
             RegistryKey registry = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("nls");
             object lang = registry.GetValue("DefaultLCID");
+            registry.Close();
             kod_języka = Convert.ToInt16(lang);
             if (kod_języka == 1045) { return 415; }
-            else return 415;
+            else return 409;
         }
     }
 }

@@ -50,9 +50,10 @@ namespace config
             int kod_języka;
             RegistryKey registry = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("nls");
             object lang = registry.GetValue("DefaultLCID");
+            registry.Close();
             kod_języka = Convert.ToInt16(lang);
             if (kod_języka == 1045) { return 415; }
-            else return 415;
+            else return 409;
         }
 
         /// <summary>
@@ -222,6 +223,7 @@ namespace config
 
             chome = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\CHome");
             string[] subKeys = chome.GetValueNames();
+            chome.Close();
 
             if (subKeys.Contains("DefaultXML"))
             {
@@ -312,7 +314,7 @@ namespace config
 
 
                         // Loop through the XML file
-                        for (XmlElement elm = (XmlElement)doc.SelectSingleNode("home/plugin"); elm != null; elm = (XmlElement)elm.NextSibling)
+                        for (XmlElement elm = (XmlElement)doc.SelectSingleNode("home/plugin"); elm != null; elm = (XmlElement)elm.SelectSingleNode("following-sibling::*[1]"))
                         {
                             if (elm.HasAttribute("clsid"))
                             {
