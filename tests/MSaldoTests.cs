@@ -9,6 +9,7 @@ using MAPIdotnet;
 using Microsoft.Win32;
 using mSaldo;
 using Xunit;
+using mSaldo.Obsługa;
 using Panel = mSaldo.Obsługa.Panel;
 
 namespace tests
@@ -21,6 +22,7 @@ namespace tests
 
         string telefon;
         readonly List<string> statusy = new List<string>();
+        readonly List<string> komunikaty = new List<string>();
 
         /// <summary>
         /// A phone with the panel added, and mSaldo's static state as a new process has it.
@@ -49,9 +51,12 @@ namespace tests
         {
             var wątek = new Thread(() =>
             {
-                using (new Okna(akcja))
+                using (var okna = new Okna(akcja))
+                {
                     typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { arg });
-            });
+                    komunikaty.AddRange(okna.Komunikaty);
+                }
+            }) { IsBackground = true };
             wątek.Start();
             return wątek;
         }
@@ -136,6 +141,37 @@ namespace tests
             DaneIUstawienia.ID = DaneIUstawienia.pass = null;
             Assert.True(Uruchom(Wpisz("12345678", "")).Join(30000));
             Assert.Empty(Directory.GetFiles(Folder("Sent")));
+
+            // The first run, before anything is saved: the form is asked all the same.
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\mSaldo");
+            DaneIUstawienia.ID = DaneIUstawienia.pass = null;
+            bool zapytano = false;
+            Assert.True(Uruchom(f => { zapytano = true; Wpisz("12345678", "")(f); }).Join(30000));
+            Assert.True(zapytano);
+        }
+
+        [Fact]
+        public void NieWysłanySmsKończyProgramWObuTrybach()
+        {
+            Directory.Delete(Folder("Sent"));
+            foreach (int tryb in new[] { 0, 1 })
+            {
+                Ustaw("tryb", tryb);
+                Assert.True(Uruchom(null, "12345678", "123456").Join(10000), "tryb " + tryb + " czeka dalej");
+            }
+            Assert.Equal(new[] { "Nie udało się wysłać SMSa.", "Nie udało się wysłać SMSa." }, komunikaty);
+            Assert.Equal(@"Program Files\mSaldo\wolny.png", Urządzenie.HKLM(Strony + "Page1", "Stan"));
+        }
+
+        [Fact]
+        public void RejestrPiszeICzytaWPodanymKluczu()
+        {
+            Rejestr.ZapiszDoRejestru(Rejestr.Klucz.HKCU, @"Software\mSaldo", "ID", "MTIzNDU2Nzg=");
+            Assert.Equal("MTIzNDU2Nzg=", Urządzenie.HKCU(@"Software\mSaldo", "ID"));
+            Assert.Null(Registry.CurrentUser.GetValue("ID"));
+            Registry.ClassesRoot.CreateSubKey("mSaldo.test").SetValue("x", "w kluczu");
+            Assert.Equal("w kluczu", Rejestr.OdczytajZRejestru(Rejestr.Klucz.HKCR, "mSaldo.test", "x"));
+            Registry.ClassesRoot.DeleteSubKeyTree("mSaldo.test");
         }
 
         /// <summary>Hands the reply to Tryb.DodajStrony as the modes do, from the phone's inbox.</summary>

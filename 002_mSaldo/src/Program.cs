@@ -112,8 +112,12 @@ namespace mSaldo
             if (!(DaneIUstawienia.ID == null) & !(DaneIUstawienia.pass == null))
                 return true;
 
-            DaneIUstawienia.ID = Inne.Decode(Rejestr.OdczytajZRejestru(Rejestr.Klucz.HKCU, @"Software\mSaldo", "ID"));
-            DaneIUstawienia.pass = Inne.Decode(Rejestr.OdczytajZRejestru(Rejestr.Klucz.HKCU, @"Software\mSaldo", "pass"));
+            try
+            {
+                DaneIUstawienia.ID = Inne.Decode(Rejestr.OdczytajZRejestru(Rejestr.Klucz.HKCU, @"Software\mSaldo", "ID"));
+                DaneIUstawienia.pass = Inne.Decode(Rejestr.OdczytajZRejestru(Rejestr.Klucz.HKCU, @"Software\mSaldo", "pass"));
+            }
+            catch { }
 
             if (DaneIUstawienia.ID == null || DaneIUstawienia.pass == null ||
             DaneIUstawienia.ID == "" || DaneIUstawienia.pass == "")

@@ -131,7 +131,7 @@ namespace mSaldo
             if (DaneIUstawienia.Suma)
             {
                 liczba = liczba.Replace('.', ',');
-                saldo += double.Parse(liczba);
+                saldo += double.Parse(liczba, new System.Globalization.CultureInfo("pl-PL"));
                 Rejestr.ZapiszDoRejestru(Rejestr.Klucz.HKLM, @"mSaldo\CondensedPage", "Suma", "Łączne saldo: " + saldo + " " + waluta);
             }
             else
@@ -199,6 +199,7 @@ namespace mSaldo
             {
                 MessageBox.Show("Nie udało się wysłać SMSa.");
                 Application.Exit();
+                return;
             }
 
             Program.data_wysłania = smsMessage.LastModified;
@@ -263,6 +264,7 @@ namespace mSaldo
                             try
                             {
                                 Folder.DeleteMessage(Program.właściwa_do_usunięcia);
+                                break;
                             }
                             catch
                             {
@@ -328,6 +330,7 @@ namespace mSaldo
             {
                 MessageBox.Show("Nie udało się wysłać SMSa.");
                 Application.Exit();
+                return;
             }
 
             Program.data_wysłania = smsMessage.LastModified;
@@ -381,6 +384,7 @@ namespace mSaldo
                             try
                             {
                                 Folder.DeleteMessage(Program.właściwa_do_usunięcia);
+                                break;
                             }
                             catch
                             {

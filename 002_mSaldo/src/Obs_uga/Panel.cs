@@ -34,12 +34,12 @@ namespace mSaldo.Obsługa
             }
             catch { }
             //dodaj mSaldo
-            HKLM.CreateSubKey("mSaldo");
+            HKLM.CreateSubKey("mSaldo").Close();
             //wybierz mSaldo
             try
             {
-                // HKLM is reassigned here, so the CHome key opened above is never closed. Only the
-                // last key opened reaches Close at the end.
+                // Each key is closed before HKLM is reassigned; the last one opened is closed at the end.
+                HKLM.Close();
                 HKLM = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\CHome\mSaldo", true);
                 HKLM.SetValue("CONDENSEDTITLE", "mSaldo");
                 HKLM.SetValue("DataSource", @"Software\Microsoft\CHome\mSaldo");
@@ -57,8 +57,9 @@ namespace mSaldo.Obsługa
             //dodaj "CondensedPage"
             try
             {
-                HKLM.CreateSubKey("CondensedPage");
+                HKLM.CreateSubKey("CondensedPage").Close();
                 //wybierz "CondensedPage"
+                HKLM.Close();
                 HKLM = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\CHome\mSaldo\CondensedPage", true);
                 HKLM.SetValue("PluginLabel", "mSaldo");
                 HKLM.SetValue("logo", @"Program Files\mSaldo\logo.png");

@@ -16,8 +16,8 @@ namespace mSaldo.Obsługa
         }
 
         /// <summary>
-        /// For HKCU the value goes on the HKCU root and subkey is ignored. For HKCR a failed open
-        /// leaves temp null, and SetValue then throws.
+        /// For HKCU a missing subkey is created. For HKCR a failed open leaves temp null, and
+        /// SetValue then throws.
         /// </summary>
         public static void ZapiszDoRejestru(Klucz kl, string subkey, string obiekt, object wartość)
         {
@@ -32,7 +32,7 @@ namespace mSaldo.Obsługa
                     catch { }
                     break;
                 case Klucz.HKCU:
-                    temp = Registry.CurrentUser;
+                    temp = Registry.CurrentUser.CreateSubKey(subkey);
                     break;
                 case Klucz.HKLM:
                     temp = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\CHome\" + subkey, true);
@@ -40,7 +40,8 @@ namespace mSaldo.Obsługa
                     if (temp == null)
                     {
                         temp = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\CHome", true);
-                        temp.CreateSubKey(subkey);
+                        temp.CreateSubKey(subkey).Close();
+                        temp.Close();
                         temp = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\CHome\" + subkey, true);
                     }
                     break;
@@ -50,8 +51,7 @@ namespace mSaldo.Obsługa
         }
 
         /// <summary>
-        /// This throws if the key or the value is missing, because GetValue would return null. For
-        /// HKCR, subkey is ignored.
+        /// This throws if the key or the value is missing, because GetValue would return null.
         /// </summary>
         public static string OdczytajZRejestru(Klucz kl, string subkey, string obiekt)
         {
@@ -59,7 +59,7 @@ namespace mSaldo.Obsługa
             switch (kl)
             {
                 case Klucz.HKCR:
-                    temp = Registry.ClassesRoot;
+                    temp = Registry.ClassesRoot.OpenSubKey(subkey);
                     break;
                 case Klucz.HKCU:
                     temp = Registry.CurrentUser.OpenSubKey(subkey);
@@ -68,9 +68,9 @@ namespace mSaldo.Obsługa
                     temp = Registry.LocalMachine.OpenSubKey(subkey);
                     break;
             }
-            string zwrot = temp.GetValue(obiekt).ToString();
+            object zwrot = temp.GetValue(obiekt);
             temp.Close();
-            return zwrot;
+            return zwrot.ToString();
         }
 
 
@@ -91,7 +91,7 @@ namespace mSaldo.Obsługa
                     temp = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\CHome\" + subkey, true);
                     break;
             }
-            temp.CreateSubKey(nazwa_klucza);
+            temp.CreateSubKey(nazwa_klucza).Close();
             temp.Close();
         }
     }
