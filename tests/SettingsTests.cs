@@ -31,6 +31,8 @@ namespace tests
             Okna.Pole<CheckBox>(f, "checkZapamiętajDane").Checked = zapamiętaj;
         };
 
+        static Action<Form> Czas(string czas) => f => Okna.Pole<TextBox>(f, "textCzas").Text = czas;
+
         static Action<Form> Kliknij(params int[] menu) => f =>
         {
             Menu m = f.Menu;
@@ -99,6 +101,12 @@ namespace tests
             Assert.Equal(Base64("123456"), Urządzenie.HKCU(Klucz, "pass"));
             Assert.Equal(0, Urządzenie.HKCU(Klucz, "tryb"));
             Assert.Equal(1, Urządzenie.HKCU(Klucz, "save"));
+
+            // The first run, with nothing saved yet, and a time that is no number: saved whole, the time as 60.
+            Registry.CurrentUser.DeleteSubKeyTree(Klucz);
+            Urządzenie.NaWątku(() => Application.Run(new Ustawienia()), Okna.Kroki(Wpisz("12345678", "123456", true) + Czas("abc"), Kliknij(0)));
+            Assert.Equal(Base64("12345678"), Urządzenie.HKCU(Klucz, "ID"));
+            Assert.Equal(60, Urządzenie.HKCU(Klucz, "czas"));
         }
 
         [Fact]
@@ -116,6 +124,22 @@ namespace tests
 
             Urządzenie.NaWątku(() => Application.Run(new Ustawienia()), Okna.Kroki(Wpisz("87654321", "654321", true), Kliknij(1, 1)));
             Assert.Equal(Base64("87654321"), Urządzenie.HKCU(Klucz, "ID"));
+
+            Registry.CurrentUser.DeleteSubKeyTree(Klucz);
+            Urządzenie.NaWątku(() => Application.Run(new Ustawienia()), Okna.Kroki(Wpisz("87654321", "654321", true) + Czas(""), Kliknij(1, 1)));
+            Assert.Equal(Base64("87654321"), Urządzenie.HKCU(Klucz, "ID"));
+            Assert.Equal(60, Urządzenie.HKCU(Klucz, "czas"));
+        }
+
+        [Fact]
+        public void RejestrPiszeICzytaWPodanymKluczu()
+        {
+            settings.Obsługa.Rejestr.ZapiszDoRejestru(settings.Obsługa.Rejestr.Klucz.HKCU, Klucz, "pass", "MTIzNDU2");
+            Assert.Equal("MTIzNDU2", Urządzenie.HKCU(Klucz, "pass"));
+            Assert.Null(Registry.CurrentUser.GetValue("pass"));
+            Registry.ClassesRoot.CreateSubKey("mSaldo.test").SetValue("x", "w kluczu");
+            Assert.Equal("w kluczu", settings.Obsługa.Rejestr.OdczytajZRejestru(settings.Obsługa.Rejestr.Klucz.HKCR, "mSaldo.test", "x"));
+            Registry.ClassesRoot.DeleteSubKeyTree("mSaldo.test");
         }
 
         [Fact]

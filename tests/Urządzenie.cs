@@ -64,9 +64,10 @@ namespace tests
                     try { zadanie(); } catch (Exception e) { błąd = e; }
                     komunikaty = okna.Komunikaty;
                 }
-            });
+            }) { IsBackground = true };
             wątek.Start();
-            wątek.Join();
+            // Mono keeps an action's exception to itself, so a form that it left open would wait forever.
+            Assert.True(wątek.Join(30000), "program nie skończył");
             if (błąd != null) throw new Exception("na wątku: " + błąd.Message, błąd);
             return komunikaty;
         }

@@ -88,11 +88,11 @@ namespace settings
 
 		private void menuItem1_Click(object sender, System.EventArgs e)
 		{
-			RegistryKey k = Registry.CurrentUser.OpenSubKey(@"Software\mSaldo", true);
 			if (IDklienta.Text.Length == 8)
 			{
 				if (Hasło.Text.Length == 6)
 				{
+					RegistryKey k = Registry.CurrentUser.CreateSubKey(@"Software\mSaldo");
 					// Uruchamia i wysyła dane programu
 					System.Diagnostics.Process.Start(@"Program Files\mSaldo\mSaldo.exe", IDklienta.Text + " " + Hasło.Text);
 					// Zapisuje dane do rejestru
@@ -109,7 +109,7 @@ namespace settings
 					k.SetValue("tryb", comboTryb.SelectedIndex, RegistryValueKind.DWord);
 					k.SetValue("save", Convert.ToInt16(checkZapamiętajDane.Checked), RegistryValueKind.DWord);
 					k.SetValue("suma", Convert.ToInt16(checkSumaSald.Checked), RegistryValueKind.DWord);
-					k.SetValue("czas", Convert.ToInt16(textCzas.Text), RegistryValueKind.DWord);
+					k.SetValue("czas", short.TryParse(textCzas.Text, out short czas) ? czas : 60, RegistryValueKind.DWord);
 					k.SetValue("ukrywajSaldo", Convert.ToInt16(checkUkrywajSaldo.Checked), RegistryValueKind.DWord);
 					// Zamyka ustawienia
 					k.Close();
@@ -172,7 +172,7 @@ namespace settings
 
 		private void menuItem4_Click(object sender, System.EventArgs e)
 		{
-			RegistryKey k = Registry.CurrentUser.OpenSubKey(@"Software\mSaldo", true);
+			RegistryKey k = Registry.CurrentUser.CreateSubKey(@"Software\mSaldo");
 			// Zapisuje dane do rejestru
 			if (checkZapamiętajDane.Checked)
 			{
@@ -187,7 +187,7 @@ namespace settings
 			k.SetValue("tryb", comboTryb.SelectedIndex, RegistryValueKind.DWord);
 			k.SetValue("save", Convert.ToInt16(checkZapamiętajDane.Checked), RegistryValueKind.DWord);
 			k.SetValue("suma", Convert.ToInt16(checkSumaSald.Checked), RegistryValueKind.DWord);
-			k.SetValue("czas", Convert.ToInt16(textCzas.Text), RegistryValueKind.DWord);
+			k.SetValue("czas", short.TryParse(textCzas.Text, out short czas) ? czas : 60, RegistryValueKind.DWord);
 			k.SetValue("ukrywajSaldo", Convert.ToInt16(checkUkrywajSaldo.Checked), RegistryValueKind.DWord);
 			// Zamyka ustawienia
 			k.Close();

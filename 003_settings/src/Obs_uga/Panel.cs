@@ -25,9 +25,10 @@ namespace settings.Obsługa
                 rk.DeleteSubKeyTree("mSaldo");
             }
             catch { }
-            rk.CreateSubKey("mSaldo");
+            rk.CreateSubKey("mSaldo").Close();
             try
             {
+                rk.Close();
                 rk = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\CHome\mSaldo", true);
                 rk.SetValue("CONDENSEDTITLE", "mSaldo");
                 rk.SetValue("DataSource", @"Software\Microsoft\CHome\mSaldo");
@@ -44,7 +45,8 @@ namespace settings.Obsługa
             catch { }
             try
             {
-                rk.CreateSubKey("CondensedPage");
+                rk.CreateSubKey("CondensedPage").Close();
+                rk.Close();
                 rk = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\CHome\mSaldo\CondensedPage", true);
                 rk.SetValue("PluginLabel", "mSaldo");
             }

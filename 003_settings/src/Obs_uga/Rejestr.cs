@@ -36,7 +36,7 @@ namespace settings.Obsługa
                     } catch { }
                     break;
                 case Klucz.HKCU:
-                    k = Registry.CurrentUser;
+                    k = Registry.CurrentUser.CreateSubKey(@subkey);
                     break;
                 case Klucz.HKLM:
                     // For HKLM the subkey is relative to Software\Microsoft\CHome, unlike
@@ -46,7 +46,8 @@ namespace settings.Obsługa
                     // a new panel name needs no prior StwórzKlucz.
                     if (k == null) {
                         k = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\CHome", true);
-                        k.CreateSubKey(subkey);
+                        k.CreateSubKey(subkey).Close();
+                        k.Close();
                         k = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\CHome\" + subkey, true);
                     }
                     break;
@@ -69,7 +70,7 @@ namespace settings.Obsługa
             switch (kl)
             {
                 case Klucz.HKCR:
-                    k = Registry.ClassesRoot;
+                    k = Registry.ClassesRoot.OpenSubKey(@subkey);
                     break;
                 case Klucz.HKCU:
                     k = Registry.CurrentUser.OpenSubKey(@subkey);
@@ -104,7 +105,7 @@ namespace settings.Obsługa
                     k = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\CHome\" + subkey, true);
                     break;
             }
-            k.CreateSubKey(nazwa_klucza);
+            k.CreateSubKey(nazwa_klucza).Close();
             k.Close();
         }
 
