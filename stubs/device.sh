@@ -48,10 +48,10 @@ run)
     prog="${2:?PROGRAM: config, mSaldo or settings}"
     shift 2
     [ -d "$dev" ] || { echo "no device/: run 'stubs/device.sh reset' first" >&2; exit 1; }
-    [ -f "$root/001_config/bin/Debug/net48/config.exe" ] || dotnet build "$root/mSaldo.sln"
+    [ -f "$root/config/bin/Debug/net48/config.exe" ] || dotnet build "$root/mSaldo.sln"
     inst="$dev/Program Files/mSaldo"
     mkdir -p "$inst"
-    for d in 001_config 002_mSaldo 003_settings stubs/Telefon stubs/ATPluginInstaller; do
+    for d in config mSaldo settings stubs/Telefon stubs/ATPluginInstaller; do
         [ ! -d "$root/$d/bin/Debug/net48" ] || cp -r "$root/$d/bin/Debug/net48/." "$inst/"
     done
     # Mono maps backslashes only in paths that hold a '/', so a bare "Program Files\mSaldo\settings.exe"

@@ -1,5 +1,5 @@
 // Stand-in for MAPIdotnet, the phone's message store (outside code that can't be had here), with
-// only the members that 002_mSaldo calls. The store is the folder SMS in the current folder
+// only the members that mSaldo calls. The store is the folder SMS in the current folder
 // (device/SMS under stubs/device.sh run): Inbox and Sent. One message is one text file: its first
 // line the sender's address, the rest its text; its delivery time is the file's write time.
 using System;

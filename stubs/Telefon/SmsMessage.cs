@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.WindowsMobile.PocketOutlook's SmsMessage (outside code that can't be had
-// here), with only the members that 002_mSaldo calls. Sending writes the message into the phone's
+// here), with only the members that mSaldo calls. Sending writes the message into the phone's
 // SMS store (see MAPI.cs): into Sent, and with RequestDeliveryReport the network's delivery report
 // into Inbox.
 using System;
