@@ -12,20 +12,20 @@ namespace settings
         [MTAThread]
         static void Main()
         {
-            string ped = Rejestr.OdczytajZRejestru(Rejestr.Klucz.HKCU, @"Software\mSaldo", "pass");
+            string zapisane_hasło = Rejestr.OdczytajZRejestru(Rejestr.Klucz.HKCU, @"Software\mSaldo", "pass");
             // Any stored password other than "" or " " opens the password form. A missing key or
             // value gives null and opens settings instead.
-            if ((ped != "") & (ped != " ") & (ped != null))
+            if ((zapisane_hasło != "") & (zapisane_hasło != " ") & (zapisane_hasło != null))
             {
-                ped = null;
+                zapisane_hasło = null;
                 Application.Run(new Hasło());
             }
             else
             {
-                ped = null;
+                zapisane_hasło = null;
                 Application.Run(new Ustawienia());
             }
-            ped = null;
+            zapisane_hasło = null;
         }
     }
 }

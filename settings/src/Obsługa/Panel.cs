@@ -85,11 +85,11 @@ namespace settings.Obsługa
             string subpages = Rejestr.OdczytajZRejestru(Rejestr.Klucz.HKLM, "Software\\Microsoft\\CHome\\mSaldo", "Pages");
             // "a;b" gives two page names. An empty list gives one empty name, so the loop still
             // runs once.
-            string[] conditions_tab = subpages.Split(';');
+            string[] strony = subpages.Split(';');
 
-            foreach (string point in conditions_tab)
+            foreach (string strona in strony)
             {
-                Rejestr.ZapiszDoRejestru(Rejestr.Klucz.HKLM, @"mSaldo\" + point, "Status", stat);
+                Rejestr.ZapiszDoRejestru(Rejestr.Klucz.HKLM, @"mSaldo\" + strona, "Status", stat);
             }
             
             OdświeżPanel("mSaldo");
