@@ -242,7 +242,7 @@ namespace config
         private abstract class SystemWM
         {
 
-            abstract public void updateHomeScreenXML(string ścieżka, string s, int indeks);
+            abstract public void updateHomeScreenXML(string ścieżka, string ścieżkadopliku, int indeks);
 
             public void updateHomeScreen()
             {
@@ -264,9 +264,7 @@ namespace config
                 XmlDocument xd = new XmlDocument();
                 xd.Load(ścieżkadopliku + "\\default.plg");
                 XmlNodeList elem = xd.GetElementsByTagName("position");
-                string path = elem[0].InnerText;
-                    string uaktualnioneposition = indeks.ToString();
-                    elem[0].InnerText = uaktualnioneposition;
+                    elem[0].InnerText = indeks.ToString();
                     xd.Save(ścieżkadopliku + "\\default.plg");
 
 
@@ -291,7 +289,7 @@ namespace config
             /// Reads the current scheme file from HKCU. When the value or the file is missing, the
             /// XML step is skipped and only the refresh runs.
             /// </summary>
-            public override void updateHomeScreenXML(string ścieżka, string s, int indeks)
+            public override void updateHomeScreenXML(string ścieżka, string ścieżkadopliku, int indeks)
             {
                 string HomeScreenXML = "";
                 Boolean dodano_path = false;

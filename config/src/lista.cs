@@ -16,27 +16,27 @@ namespace config
         public String PełnaŚcieżka()
         {
             int index;
-            String Plpugins="";
+            String Plugins="";
             for (index = 0; index < pocięte.Length; index++)
             {
                 if (index == 0)
                 {
-                    Plpugins = Plpugins + pocięte[index];
+                    Plugins = Plugins + pocięte[index];
                 }
                 else
                 {
-                    Plpugins = Plpugins + ";" + pocięte[index];
+                    Plugins = Plugins + ";" + pocięte[index];
                 }
                 if (index == listView1.FocusedItem.Index)
                 {
-                    Plpugins = Plpugins + ";mSaldo";
+                    Plugins = Plugins + ";mSaldo";
                     // Appends the remaining entries after the inserted one, then returns.
                     while (index < pocięte.Length - 1)
                     {
-                        Plpugins = Plpugins + ";" + pocięte[index + 1];
+                        Plugins = Plugins + ";" + pocięte[index + 1];
                         index++;
                     }
-                    return Plpugins;
+                    return Plugins;
                 }
             }
 
@@ -67,16 +67,14 @@ namespace config
            }
            RegistryKey rejestr = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\CHome",true);
 
-           String Plpugins = System.Convert.ToString(rejestr.GetValue("Plugins"));
-
-           string[] lista2ł = rejestr.GetSubKeyNames();
+           String Plugins = System.Convert.ToString(rejestr.GetValue("Plugins"));
 
            int licznik = 0, liczbaŚrednik=0;
            String wypiszznak = "", skopiuj="";
 
-           for(int index=0; index<Plpugins.Length; index++)
+           for(int index=0; index<Plugins.Length; index++)
            {
-               char i = Plpugins[index];
+               char i = Plugins[index];
                if (i.ToString() == ";")
                {
                    liczbaŚrednik++;
@@ -86,12 +84,12 @@ namespace config
            pocięte = new String[liczbaŚrednik+1];
            // Runs one step past the end so the segment after the last ';' is stored when x equals
            // the length.
-           for (int x = 0; x < Plpugins.Length+1; x++)
+           for (int x = 0; x < Plugins.Length+1; x++)
            {
                wypiszznak = "";
-               if (x < Plpugins.Length)
+               if (x < Plugins.Length)
                {
-                   wypiszznak = Plpugins[x].ToString();
+                   wypiszznak = Plugins[x].ToString();
                    if (wypiszznak == ";")
                    {
                        pocięte[licznik] = skopiuj;
@@ -105,7 +103,7 @@ namespace config
                    }
                    skopiuj = skopiuj + wypiszznak;
                }
-               else if (x == Plpugins.Length)
+               else if (x == Plugins.Length)
                {
                    pocięte[liczbaŚrednik] = skopiuj;
                    ListViewItem item2 = new ListViewItem();
